@@ -1,0 +1,63 @@
+using System.Linq;
+using System.Reflection;
+using System.IO;
+using System.Drawing;
+
+namespace myBoard.App
+{
+    /// <summary>
+    /// Manages application's embedded resources.
+    /// </summary>
+    public class ResourcesAccess
+    {
+        /// <summary>
+        /// Gets a Stream pointer to the specified ressource.
+        /// </summary>
+        /// <param name="resourceName">Name of the resource.</param>
+        /// <returns>A stream to the resource.</returns>
+        public static Stream GetStreamFromResource(string resourceName)
+        {
+            // The lookup uses the assembly that holds this class, so the name must be that
+            // assembly's manifest resource name.
+            Assembly currentAssembly = Assembly.GetExecutingAssembly();
+            // This is null when no resource has that name. The helpers below pass the result on
+            // unchecked.
+            Stream st = currentAssembly.GetManifestResourceStream(resourceName);
+
+            return st;
+        }
+
+        /// <summary>
+        /// Gets the icon from resouce.
+        /// </summary>
+        /// <param name="resourceName">Name of the resource.</param>
+        /// <returns>An Icon object loaded from ressources.</returns>
+        public static Icon GetIconFromResouce(string resourceName)
+        {
+            return (new Icon(GetStreamFromResource(resourceName)));
+        }
+        /// <summary>
+        /// Gets the image from resouce.
+        /// </summary>
+        /// <param name="resourceName">Name of the resource.</param>
+        /// <returns>An Image object loaded from ressources.</returns>
+        public static Image GetImageFromResouce(string resourceName)
+        {
+            // GDI+ needs the source stream to stay open for the image's lifetime, so the stream is
+            // not closed here.
+            return (Image.FromStream(GetStreamFromResource(resourceName)));
+        }
+
+        /// <summary>
+        /// Gets the bitmap image from resouce.
+        /// </summary>
+        /// <param name="resourceName">Name of the resource.</param>
+        /// <returns>A BitmapImage object loaded from ressources.</returns>
+        public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResouce(string resourceName)
+        {
+            Image im = Image.FromStream(GetStreamFromResource(resourceName));
+            System.Windows.Media.Imaging.BitmapImage bi = myBoard.Framework.Tools.GetBitmapImageFromImage(im);
+            return bi;
+        }
+    }
+}

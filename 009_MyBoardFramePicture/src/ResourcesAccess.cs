@@ -1,0 +1,39 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
+using myBoard.Framework;
+using Drawing = System.Drawing;
+
+namespace MyBoardFramePicture
+{
+    public class ResourcesAccess
+    {
+        /// <summary>
+        /// Returns null when no manifest resource has exactly this name, which includes the default
+        /// namespace.
+        /// </summary>
+        public static Stream GetStreamFromResource(string resourceName)
+        {
+            Assembly _asm = Assembly.GetExecutingAssembly();
+            Stream _resourceStream = _asm.GetManifestResourceStream(resourceName);
+            return _resourceStream;
+        }
+
+        public static BitmapImage GetBitmapImageFromResouce(string resourceName)
+        {
+            Drawing.Image img = Drawing.Image.FromStream(GetStreamFromResource(resourceName));
+            BitmapImage bitmapImage = Tools.GetBitmapImageFromImage(img);
+            return bitmapImage;
+        }
+
+        /// <summary>
+        /// GDI+ needs the stream to stay open for the life of the returned image, so it is not
+        /// closed here.
+        /// </summary>
+        public static Drawing.Image GetImageFromResouce(string resourceName)
+        {
+            return Drawing.Image.FromStream(GetStreamFromResource(resourceName));
+        }
+    }
+}
