@@ -11,9 +11,7 @@ using System.IO;
 using System.Xml.Serialization;
 using Guide.Config;
 using System.Windows.Data;
-using Guide.Reminders;
 using System.Windows.Input;
-using Guide.Palm;
 using System.IO.IsolatedStorage;
 
 namespace Guide

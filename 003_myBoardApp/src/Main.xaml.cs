@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 
-using System.Windows.Effects;
 using System.Windows.Interop;
 using System.Diagnostics;
 
@@ -16,9 +15,7 @@ using System.Windows.Media.Animation;
 using myBoard.Framework;
 using myBoard.Tools;
 using ShaderEffects;
-using myBoard.Framework.DataAccess;
 using myBoard.Business;
-using myBoard.Framework.DataLoading;
 using myBoard.App.Controls;
 using myBoard.App;
 using myBoard.App.Portfolio;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using myBoard.App;
 
-namespace myBoard.App
+namespace myBoard.Business
 {
     /// <summary>
     /// Application-wide configuration.

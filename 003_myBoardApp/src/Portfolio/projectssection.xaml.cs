@@ -1,7 +1,9 @@
 using System;
 using System.Windows.Controls;
 using System.Windows;
+using System.Windows.Ink;
 using System.Windows.Media.Animation;
+using System.Windows.Media.Effects;
 
 namespace myBoard.App.Portfolio
 {
@@ -26,15 +28,15 @@ namespace myBoard.App.Portfolio
         public ProjectsSection()
         {
             InitializeComponent();
-            // FindResource throws if the key is missing. The as cast gives null only if the
-            // resource is not a Storyboard.
+            // The XAML must define a Storyboard keyed "GetIn", because FindResource throws when
+            // the key is absent. The as cast gives null only if the resource is not a Storyboard.
             _getInStoryboard = this.FindResource("GetIn") as Storyboard;
             _getInStoryboard.Completed += new EventHandler(_getInStoryboard_Completed);
         }
 
         /// <summary>
-        /// SectionOut is raised when the GetIn storyboard finishes, passing the storyboard's event
-        /// args. Nothing happens when no handler is attached.
+        /// SectionOut is raised only when the GetIn storyboard finishes, passing the storyboard's
+        /// event args. Nothing happens when no handler is attached.
         /// </summary>
         private void _getInStoryboard_Completed(object sender, EventArgs e)
         {
