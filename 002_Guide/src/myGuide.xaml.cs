@@ -160,7 +160,7 @@ namespace Guide
         void _frontFlipButton_Click(object sender, RoutedEventArgs e)
         {
             if (FlipRequested != null)
-                FlipRequested(MagnetSides.Magnet);
+                FlipRequested(MagnetSides.Back);
         }
 
         void _guide_RefreshCompleted(GrabbersEnum grabber)

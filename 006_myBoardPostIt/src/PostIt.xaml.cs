@@ -87,7 +87,7 @@ namespace myBoard.PostIt
 
         private void _doneButton_Click(object sender, RoutedEventArgs e)
         {
-            FlipRequested(MagnetSides.none);
+            FlipRequested(MagnetSides.Front);
         }
 
         private void _frontFlipButton_Click(object sender, RoutedEventArgs e)
@@ -102,7 +102,7 @@ namespace myBoard.PostIt
                     (this._paperSamplesContainer.Children[0] as CheckBox).IsChecked = true;
             }
 
-            FlipRequested(MagnetSides.back);
+            FlipRequested(MagnetSides.Back);
         }
 
         #region IMagnet Members

@@ -96,7 +96,7 @@ namespace MyBoardFramePicture
             oldpath = _settings.Path;
             oldborder = _settings.PathBorder;
             if (FlipRequested != null)
-                FlipRequested(MagnetSides.FrontSide);
+                FlipRequested(MagnetSides.Front);
         }
 
         private void _browseButtonDir_Click(object sender, RoutedEventArgs e)
@@ -235,7 +235,7 @@ namespace MyBoardFramePicture
             LoadImageList();
             if ((oldpath != _settings.Path) || (oldborder != _settings.PathBorder)) LoadImage();
             if (FlipRequested != null)
-                FlipRequested(MagnetSides.BackSide);
+                FlipRequested(MagnetSides.Back);
         }
 
         public Panel GetBackSide()
