@@ -276,7 +276,7 @@ namespace MyBoardFramePicture
 
         public UserControl GetLogo()
         {
-            return new UCLogo();
+            return new myBoard.LogoUC();
         }
 
         public System.Windows.Controls.UserControl GetThumb()

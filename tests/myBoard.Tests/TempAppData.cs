@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using Xunit;
+
+// %AppData% is one variable for the whole process, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace myBoard.Tests
 {
