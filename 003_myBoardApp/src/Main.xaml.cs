@@ -258,7 +258,7 @@ namespace myBoard.App
                 {
                     foreach (MagnetEx magnet in _activeMagnets)
                     {
-                        magnet.Magnet.Terminate();
+                        ((IMagnet)magnet.Magnet).Terminate();
                     }
                 }
                 MagnetsManager.SaveMagnets(_activeMagnets);
@@ -318,6 +318,8 @@ namespace myBoard.App
 			_portfolio.CloseMyBoardRequested += (sender3, args) =>
 			    {
 			        HideMyBoard();
+			        // The window closes after this, so the next About makes a new one.
+			        _portfolio = null;
 			    };
 			_portfolio.ShowPortfolio();
 		}

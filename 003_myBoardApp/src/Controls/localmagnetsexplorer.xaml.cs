@@ -192,7 +192,8 @@ namespace myBoard.App.Controls
             // the one added to _logoMorphGrid must be distinct instances.
             List<MagnetEx> temp = MagnetsManager.GetInstalledMagnets();
             LocalMagnetsExplorerItem lmei;
-            foreach (MagnetEx tempMag in temp)
+            // The list is null when the Magnets folder is missing, as on a first start: no items.
+            foreach (MagnetEx tempMag in temp ?? new List<MagnetEx>())
             {
                 lmei = new LocalMagnetsExplorerItem() { Magnet = tempMag };
                 lmei._logoContainer.Children.Add(tempMag.GetLogo());
