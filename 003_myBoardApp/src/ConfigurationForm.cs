@@ -170,7 +170,7 @@ namespace myBoard.App
 			this.label2.Name = "label2";
 			this.label2.Size = new System.Drawing.Size(358, 13);
 			this.label2.TabIndex = 4;
-			this.label2.Text = "Choose this option if you want to activate myBoard using a mouse button : ";
+			this.label2.Text = "Choose this option if you want to activate myBoard using a key : ";
 			// 
 			// _keyboardActivationKey
 			// 

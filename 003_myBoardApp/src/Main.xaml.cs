@@ -94,7 +94,8 @@ namespace myBoard.App
         public void HideMagnets(EventHandler callback)
         {
             Console.WriteLine("HideMagnets()");
-            if (_activeMagnets == null) return;
+            // With no magnets there is no zoom-out, so the callback runs at once.
+            if (_activeMagnets == null) { if (callback != null) callback(this, EventArgs.Empty); return; }
 
             if (_lastShader == null) _lastShader = new ShaderEffects.ScaleEffect();
 
@@ -426,8 +427,10 @@ namespace myBoard.App
 
         void ripplePhaseTimeline1_Completed(object sender, EventArgs e)
         {
-            // This expects this.Effect to still be the ripple set in DoWaterEffect.
+            // An earlier drop's ripple, ending meanwhile, may have removed the effect: then there
+            // is nothing left to ripple.
             RippleEffect shader = this.Effect as RippleEffect;
+            if (shader == null) return;
 
             // The second half runs for 1000 ms. The phase goes on to 15 while amplitude and
             // frequency fall to 0, and the frequency's end removes the effect.
