@@ -27,6 +27,7 @@ namespace Guide
         private Storyboard _endRefreshSB;
         private Storyboard _showRefreshBtSB;
         private Storyboard _retractRefreshBtSB;
+        private bool _refreshing;
 
         private Config.Configuration _currentConfig;
         private Guide.XMLTV.Guide _guide;
@@ -170,6 +171,7 @@ namespace Guide
 
             // Undoes _refreshBt_Click: hides the loader, restores the list opacity and fades the
             // refresh button back in.
+            _refreshing = false;
             _loader.CloseLoader();
             _channels.BeginStoryboard(_endRefreshSB);
 
@@ -181,6 +183,7 @@ namespace Guide
         {
             //disable error message block
             _errorBlock.Visibility = Visibility.Collapsed;
+            _refreshing = true;
             this.BeginStoryboard(_retractRefreshBtSB);
             _channels.BeginStoryboard(_startRefreshSB);
 
@@ -220,15 +223,17 @@ namespace Guide
             {
                 FlipRequested(MagnetSides.Front);
             }
+            // GetStorage hid the refresh button until a country was chosen.
+            _refreshBt.Visibility = Visibility.Visible;
             // Refresh ignores its event args, so null is passed. The new grabber is held in memory
             // and reaches settings.xml only in Terminate.
             _refreshBt_Click(this, null);
         }
 
-        //start refresh storyboard completed, show the loader
+        //start refresh storyboard completed, show the loader unless the refresh has already ended
         private void _startRefreshSB_Completed(object sender, EventArgs e)
         {
-            _loader.ShowLoader();
+            if (_refreshing) _loader.ShowLoader();
         }
 
         private void ActiveConfiguration(Config.Configuration _currentConfig)

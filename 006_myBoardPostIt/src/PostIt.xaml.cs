@@ -50,7 +50,7 @@ namespace myBoard.PostIt
 
         private void _fontSelector_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            this._tbx.FontFamily = new FontFamily(_fontSelector.Text);
+            this._tbx.FontFamily = new FontFamily((string)_fontSelector.SelectedItem);
         }
 
         private void paperSample_Unchecked(object sender, RoutedEventArgs e)
