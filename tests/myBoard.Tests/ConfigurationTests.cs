@@ -7,11 +7,18 @@ namespace myBoard.Tests
 {
     public class ConfigurationTests
     {
-        [Fact]
-        public void WithoutConfigFileTheDefaultsApply()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("<Configuration><MyBoardActivationType>Keyboard")]
+        public void WithoutAReadableConfigFileTheDefaultsApply(string fileContent)
         {
             using (TempAppData appData = new TempAppData())
             {
+                if (fileContent != null)
+                {
+                    Directory.CreateDirectory(Path.Combine(appData.Path, "myBoard"));
+                    File.WriteAllText(Path.Combine(appData.Path, "myBoard", "config.xml"), fileContent);
+                }
                 Configuration configuration = new ConfigurationSerializer().DeSerialize();
                 Assert.Equal("Mouse", configuration.MyBoardActivationType);
                 Assert.Equal("Middle", configuration.MouseActivationButton);

@@ -2,6 +2,7 @@ using System;
 using myBoard.App;
 using System.Xml.Serialization;
 using System.IO;
+using myBoard.Framework;
 
 namespace myBoard.Business
 {
@@ -32,17 +33,22 @@ namespace myBoard.Business
         public Configuration DeSerialize()
         {
             // On first run there is no file, which yields the constructor defaults rather than an
-            // error.
+            // error. A file that cannot be read, such as malformed XML, is logged and yields them
+            // too.
             if (!File.Exists(_fullConfigFilePath))
                 return new Configuration();
 
             XmlSerializer ser = new XmlSerializer(typeof(Configuration));
-            StreamReader read = new StreamReader(_fullConfigFilePath);
-            // Malformed XML throws InvalidOperationException here.
-            Configuration myConf = ser.Deserialize(read) as Configuration;
-            read.Close();
-
-            return myConf;
+            try
+            {
+                using (StreamReader read = new StreamReader(_fullConfigFilePath))
+                    return ser.Deserialize(read) as Configuration;
+            }
+            catch (Exception ex)
+            {
+                ExceptionsManager.LogException("myBoard", ex, true);
+                return new Configuration();
+            }
         }
 
         /// <summary>
@@ -54,9 +60,8 @@ namespace myBoard.Business
             XmlSerializer ser = new XmlSerializer(typeof(Configuration));
 
             // StreamWriter replaces any existing file content.
-            TextWriter txtWrite = new StreamWriter(_fullConfigFilePath);
-            ser.Serialize(txtWrite, conf);
-            txtWrite.Close();
+            using (TextWriter txtWrite = new StreamWriter(_fullConfigFilePath))
+                ser.Serialize(txtWrite, conf);
         }
 
     }
