@@ -16,18 +16,15 @@ namespace myBoard.PostIt
         public static void Serialize(Settings settings, string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-            System.IO.TextWriter textWriter = new StreamWriter(path);
-            serializer.Serialize(textWriter, settings);
-            textWriter.Close();
+            using (System.IO.TextWriter textWriter = new StreamWriter(path))
+                serializer.Serialize(textWriter, settings);
         }
 
         public static Settings DeSerialize(string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-            StreamReader textReader = new StreamReader(path);
-            Settings settings = serializer.Deserialize(textReader) as Settings;
-            textReader.Close();
-            return settings;
+            using (StreamReader textReader = new StreamReader(path))
+                return serializer.Deserialize(textReader) as Settings;
         }
     }
     /// <summary>
@@ -95,8 +92,9 @@ namespace myBoard.PostIt
 
         public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResouce(string resourceName)
         {
-            Image image = Image.FromStream(GetStreamFromResource(resourceName));
-            return Tools.GetBitmapImageFromImage(image);
+            using (Stream stream = GetStreamFromResource(resourceName))
+            using (Image image = Image.FromStream(stream))
+                return Tools.GetBitmapImageFromImage(image);
         }
 
         public static Image GetImageFromResouce(string resourceName)

@@ -9,9 +9,8 @@ namespace myBoard.Radio
         public static void Serialize(Settings settings, string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-            TextWriter textWriter = new StreamWriter(path);
-            serializer.Serialize(textWriter, settings);
-            textWriter.Close();
+            using (TextWriter textWriter = new StreamWriter(path))
+                serializer.Serialize(textWriter, settings);
         }
 
         public static Settings DeSerialize(string path)
@@ -20,10 +19,8 @@ namespace myBoard.Radio
             // then seeds with the default stations.
             if (!File.Exists(path)) return new Settings();
             XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-            StreamReader reader = new StreamReader(path);
-            Settings someClass = serializer.Deserialize(reader) as Settings;
-            reader.Close();
-            return someClass;
+            using (StreamReader reader = new StreamReader(path))
+                return serializer.Deserialize(reader) as Settings;
         }
     }
 }

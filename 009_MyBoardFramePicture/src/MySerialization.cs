@@ -16,19 +16,16 @@ namespace MyBoardFramePicture
         static public MySettings DeSerialize(string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(MySettings));
-            StreamReader streamReader = new StreamReader(path);
-            MySettings set = serializer.Deserialize(streamReader) as MySettings;
-            streamReader.Close();
-            return set;
+            using (StreamReader streamReader = new StreamReader(path))
+                return serializer.Deserialize(streamReader) as MySettings;
         }
 
         public static void Serialize(MySettings settings, string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(MySettings));
             // The writer replaces any existing file, so each save rewrites all settings.
-            TextWriter textWriter = new StreamWriter(path);
-            serializer.Serialize(textWriter, settings);
-            textWriter.Close();
+            using (TextWriter textWriter = new StreamWriter(path))
+                serializer.Serialize(textWriter, settings);
         }
     }
 }

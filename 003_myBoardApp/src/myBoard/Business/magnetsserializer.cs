@@ -26,9 +26,9 @@ namespace myBoard.Business
             // The serializer root is this class itself, so the file's root element wraps a Magnets
             // list.
             XmlSerializer ser = new XmlSerializer(typeof(MagnetsSerializer));
-            StreamReader read = new StreamReader(path);
-            MagnetsSerializer ms = ser.Deserialize(read) as MagnetsSerializer;
-            read.Close();
+            MagnetsSerializer ms;
+            using (StreamReader read = new StreamReader(path))
+                ms = ser.Deserialize(read) as MagnetsSerializer;
             // This is null when the file contains no Magnets element, because XmlSerializer leaves
             // an absent field at its default.
             return ms.Magnets;
@@ -46,9 +46,8 @@ namespace myBoard.Business
             // The field keeps the reference after the call.
             Magnets = magnets;
             XmlSerializer ser = new XmlSerializer(typeof(MagnetsSerializer));
-            TextWriter txtWrite = new StreamWriter(path);
-            ser.Serialize(txtWrite, this);
-            txtWrite.Close();
+            using (TextWriter txtWrite = new StreamWriter(path))
+                ser.Serialize(txtWrite, this);
         }
     }
 }
