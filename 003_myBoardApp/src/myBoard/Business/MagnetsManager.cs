@@ -57,8 +57,9 @@ namespace myBoard.Business
 
         /// <summary>
         /// Scans AppData\myBoard\Magnets for *.dll. Every creatable IMagnet type adds an entry, so
-        /// one file can yield several magnets. Any failure, including a missing folder or a bad
-        /// assembly, discards the whole list and returns null, not an empty list.
+        /// one file can yield several magnets. A file that fails to load is logged and skipped. Any
+        /// other failure, such as a missing folder, discards the whole list and returns null, not
+        /// an empty list.
         /// </summary>
         public static List<MagnetEx> GetInstalledMagnets()
         {
@@ -70,21 +71,28 @@ namespace myBoard.Business
                 List<MagnetEx> magnets = new List<MagnetEx>();
                 foreach (FileInfo file in files)
                 {
-                    Assembly asm = Assembly.LoadFile(file.FullName);
-                    Type[] types = asm.GetTypes();
-
-                    foreach (Type type in types)
+                    try
                     {
-                        if (type.GetInterface("IMagnet") != null)
+                        Assembly asm = Assembly.LoadFile(file.FullName);
+                        Type[] types = asm.GetTypes();
+
+                        foreach (Type type in types)
                         {
-                            IMagnet magnet = asm.CreateInstance(type.FullName, false, BindingFlags.CreateInstance, null, null, CultureInfo.InstalledUICulture, null) as IMagnet;
-                            if (magnet != null)
+                            if (type.GetInterface("IMagnet") != null)
                             {
-                                MagnetEx thisMagnet = new MagnetEx(magnet);
-                                thisMagnet.FullyQualifiedName = file.FullName;
-                                magnets.Add(thisMagnet);
+                                IMagnet magnet = asm.CreateInstance(type.FullName, false, BindingFlags.CreateInstance, null, null, CultureInfo.InstalledUICulture, null) as IMagnet;
+                                if (magnet != null)
+                                {
+                                    MagnetEx thisMagnet = new MagnetEx(magnet);
+                                    thisMagnet.FullyQualifiedName = file.FullName;
+                                    magnets.Add(thisMagnet);
+                                }
                             }
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionsManager.LogException("myBoard", ex, true);
                     }
                 }
                 return magnets;
@@ -106,32 +114,41 @@ namespace myBoard.Business
                     return null;
                 List<MagnetEx> magnetsInfos = new MagnetsSerializer().DeSerialize(magnetsPath);
                 // Each saved entry is replaced by a live MagnetEx built from the new instance and
-                // the saved info. The break keeps only the first creatable type per file. If the
-                // Magnets folder is missing, entries stay as deserialized, with no instance.
+                // the saved info. The break keeps only the first creatable type per file. An entry
+                // left with no instance (Magnets folder missing, no creatable type, or an assembly
+                // that fails to load, which is logged) is dropped, and the others still load.
                 for (int i = 0; i < magnetsInfos.Count; i++)
                 {
                     MagnetEx magnetInfo = magnetsInfos[i];
                     if (Directory.Exists(directory))
                     {
-                        Assembly asm = Assembly.LoadFile(magnetInfo.FullyQualifiedName);
-                        Type[] types = asm.GetTypes();
-
-                        foreach (Type type in types)
+                        try
                         {
-                            if (type.GetInterface("IMagnet") != null)
+                            Assembly asm = Assembly.LoadFile(magnetInfo.FullyQualifiedName);
+                            Type[] types = asm.GetTypes();
+
+                            foreach (Type type in types)
                             {
-                                IMagnet magnet = asm.CreateInstance(type.FullName, false, BindingFlags.CreateInstance, null, null, CultureInfo.InstalledUICulture, null) as IMagnet;
-                                if (magnet != null)
+                                if (type.GetInterface("IMagnet") != null)
                                 {
-                                    MagnetEx thisMagnet = new MagnetEx(magnet, magnetInfo);
-                                    thisMagnet.FullyQualifiedName = magnetInfo.FullyQualifiedName;
-                                    magnetsInfos[i] = thisMagnet;
-                                    break;
+                                    IMagnet magnet = asm.CreateInstance(type.FullName, false, BindingFlags.CreateInstance, null, null, CultureInfo.InstalledUICulture, null) as IMagnet;
+                                    if (magnet != null)
+                                    {
+                                        MagnetEx thisMagnet = new MagnetEx(magnet, magnetInfo);
+                                        thisMagnet.FullyQualifiedName = magnetInfo.FullyQualifiedName;
+                                        magnetsInfos[i] = thisMagnet;
+                                        break;
+                                    }
                                 }
                             }
                         }
+                        catch (Exception ex)
+                        {
+                            ExceptionsManager.LogException("myBoard", ex, true);
+                        }
                     }
                 }
+                magnetsInfos.RemoveAll(m => m.Magnet == null);
                 return magnetsInfos;
             }
             catch (Exception ex)
