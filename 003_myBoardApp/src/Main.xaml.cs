@@ -153,12 +153,19 @@ namespace myBoard.App
             Storyboard storyboard = this.FindResource("Outro") as Storyboard;
             if (storyboard != null)
             {
-                // The window moves off screen only when the outro ends, so the outro is seen.
-                storyboard.Completed += (e, o) => { Top = SystemParameters.PrimaryScreenHeight; };
+                // The window moves off screen only when the outro ends, so the outro is seen. The
+                // handler is attached once, however often the board is hidden.
+                storyboard.Completed -= Outro_Completed;
+                storyboard.Completed += Outro_Completed;
                 this.BeginStoryboard(storyboard);
             }
             _activated = false;
             this.Topmost = false;
+        }
+
+        void Outro_Completed(object sender, EventArgs e)
+        {
+            Top = SystemParameters.PrimaryScreenHeight;
         }
 
         
@@ -309,19 +316,23 @@ namespace myBoard.App
 
 		void AboutBut_Click_Callback(object sender, EventArgs e)
 		{
-			if (_portfolio == null) _portfolio = new Portfolio.Portfolio();
+			// The handlers are attached only to a new portfolio, so each runs once.
+			if (_portfolio == null)
+			{
+				_portfolio = new Portfolio.Portfolio();
 
-			_portfolio.PortfolioClosed += (sender1, e1) =>
-			    {
-			        ShowMyBoard();
-			        ShowMagnets();
-			    };
-			_portfolio.CloseMyBoardRequested += (sender3, args) =>
-			    {
-			        HideMyBoard();
-			        // The window closes after this, so the next About makes a new one.
-			        _portfolio = null;
-			    };
+				_portfolio.PortfolioClosed += (sender1, e1) =>
+				    {
+				        ShowMyBoard();
+				        ShowMagnets();
+				    };
+				_portfolio.CloseMyBoardRequested += (sender3, args) =>
+				    {
+				        HideMyBoard();
+				        // The window closes after this, so the next About makes a new one.
+				        _portfolio = null;
+				    };
+			}
 			_portfolio.ShowPortfolio();
 		}
 
@@ -706,6 +717,7 @@ namespace myBoard.App
 			Canvas.SetLeft(newMagnet.Magnet, newMagnet.StartPosition.X);
 			_magnetsContainer.Children.Add(newMagnet.Magnet);
 			newMagnet.Magnet.MouseLeftButtonDown += Magnet_MouseLeftButtonDown;
+			((IMagnet)newMagnet).CloseMyBoardRequested += new EventHandler(Main_CloseMyBoardRequested);
 			
 			// The list is null when nothing was loaded at startup.
 			if (_activeMagnets == null) _activeMagnets = new List<MagnetEx>();

@@ -15,6 +15,8 @@ namespace myBoard.App.Portfolio
         Contact _contactSection;
         ProjectsSection _projectsSection;
         Storyboard _transitionStoryboard;
+        EventHandler _swapSections;
+        EventHandler _highlightLink;
         public event EventHandler PortfolioClosed;
         public event EventHandler CloseMyBoardRequested;
 
@@ -125,11 +127,13 @@ namespace myBoard.App.Portfolio
         /// <summary>
         /// Sections are swapped halfway through the transition, hidden by it. Once progress exceeds
         /// 0.5 (for example 0.6), every ISection child is collapsed and the target is shown. Later
-        /// ticks set the same values again.
+        /// ticks set the same values again. The previous Goto's handlers are taken off first.
         /// </summary>
         void Goto(ISection section)
         {
-            _transitionStoryboard.CurrentTimeInvalidated += delegate(object o, EventArgs e)
+            _transitionStoryboard.CurrentTimeInvalidated -= _swapSections;
+            _transitionStoryboard.Completed -= _highlightLink;
+            _swapSections = delegate(object o, EventArgs e)
             {
                 double? timeValue = ((ClockGroup)o).CurrentProgress;
                 // CurrentProgress is null while the clock is stopped. A lifted comparison with
@@ -145,10 +149,11 @@ namespace myBoard.App.Portfolio
                 }
 
             };
+            _transitionStoryboard.CurrentTimeInvalidated += _swapSections;
             // The highlight storyboards come from _homeLink's template but are run on all three
             // buttons, so all three need that template. GetChild(button, 0) is the template root,
             // so the templates must already be applied.
-            _transitionStoryboard.Completed += delegate(object o, EventArgs e)
+            _highlightLink = delegate(object o, EventArgs e)
             {
                 // highlight
                 Storyboard hlOn = _homeLink.Template.Resources["HighlightOn"] as Storyboard;
@@ -173,6 +178,7 @@ namespace myBoard.App.Portfolio
                     
                 }
             };
+            _transitionStoryboard.Completed += _highlightLink;
             // Starting the storyboard while it is still running restarts it (SnapshotAndReplace by
             // default).
             BeginStoryboard(_transitionStoryboard);
