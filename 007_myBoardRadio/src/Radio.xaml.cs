@@ -91,17 +91,21 @@ namespace myBoard.Radio
                     break;
                 }
             }
+            // The current station may have been the last one.
+            if (_currentStationIndex >= _stations.Count) _currentStationIndex = 0;
 
             // The list box keeps its own items, so it must be updated apart from _stations.
             _stationsList.Items.Remove(_stationsList.SelectedItem);
         }
 
         /// <summary>
-        /// Name and URL are stored as typed. The URL is first parsed into a Uri only when the
-        /// station is played, so a malformed one fails then.
+        /// Name and URL are stored as typed. A URL that is not an absolute URI is not added, since
+        /// playing the station parses it into a Uri.
         /// </summary>
         void _addStation_Click(object sender, RoutedEventArgs e)
         {
+            Uri streamUri;
+            if (!Uri.TryCreate(_newStationUrl.Text, UriKind.Absolute, out streamUri)) return;
             RadioStation station = new RadioStation { Name = _newStationName.Text, StreamUrl = _newStationUrl.Text };
             _stations.Add(station);
             _stationsList.Items.Add(station);
@@ -141,22 +145,27 @@ namespace myBoard.Radio
 
         void _previousStationBt_Click(object sender, RoutedEventArgs e)
         {
+            // With every station deleted there is nothing to play.
+            if (_stations.Count == 0) return;
             // Wraps from the first station to the last: with 3 stations, index 0 goes to 2.
             if (_currentStationIndex > 0) _currentStationIndex--;
             else _currentStationIndex = _stations.Count - 1;
-            // Plays at once whatever the play state, and _playing keeps its value.
+            // Plays at once whatever the play state, so the play/pause button then stops it.
             _mediaElement.Source = new Uri(_stations[_currentStationIndex].StreamUrl);
             _mediaElement.Play();
+            _playing = true;
             _stationName.Content = _stations[_currentStationIndex].Name;
         }
 
         void _nextStationBt_Click(object sender, RoutedEventArgs e)
         {
+            if (_stations.Count == 0) return;
             // Wraps from the last station to the first: with 3 stations, index 2 goes back to 0.
             if (_currentStationIndex < _stations.Count - 1) _currentStationIndex++;
             else _currentStationIndex = 0;
             _mediaElement.Source = new Uri(_stations[_currentStationIndex].StreamUrl);
             _mediaElement.Play();
+            _playing = true;
             _stationName.Content = _stations[_currentStationIndex].Name;
         }
 
@@ -164,11 +173,13 @@ namespace myBoard.Radio
         int _currentStationIndex = 0;
         private void _playPauseBt_Click(object sender, RoutedEventArgs e)
         {
-            // Stop keeps the element. Play always builds a new MediaElement and attaches the
-            // buffering handlers again instead of restarting the stopped one.
+            // Stop keeps the element. Play closes it and always builds a new MediaElement and
+            // attaches the buffering handlers again instead of restarting the stopped one.
             if (_playing) _mediaElement.Stop();
             else
             {
+                if (_stations.Count == 0) return;
+                _mediaElement.Close();
                 _mediaElement = new MediaElement();
                 _mediaElement.LoadedBehavior = MediaState.Manual;
                 _mediaElement.UnloadedBehavior = MediaState.Manual;
