@@ -156,6 +156,7 @@ namespace myBoard.App.Controls
             Canvas.SetLeft(DraggingFadingZone, _draggingFadingZoneResetPosition.X);
             Canvas.SetTop(DraggingFadingZone, _draggingFadingZoneResetPosition.Y);
 
+            _currentState = MagnetExplorerStates.Logo;
             this.BeginStoryboard(_toLogoSB);
         }
 

@@ -25,11 +25,12 @@ namespace myBoard.App.Portfolio
         static void OnSourceChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             CoverFlow cf = sender as CoverFlow;
-            // A null or empty collection adds nothing. Otherwise only the first project goes on
-            // the canvas.
+            // A null or empty collection adds nothing. Otherwise every project goes on the
+            // canvas.
             if (cf == null || cf.Projects == null || cf.Projects.Count == 0)
                 return;
-            cf.AddProject(cf.Projects[0]);
+            foreach (Project project in cf.Projects)
+                cf.AddProject(project);
         }
 
         public CoverFlow()
@@ -40,6 +41,9 @@ namespace myBoard.App.Portfolio
         {
             var cfProject = new CoverFlowProject ();
             cfProject.DataContext = project;
+            // Each 200 wide cover is put 180 to the right of the one before, so four fit the
+            // section, slightly overlapping.
+            Canvas.SetLeft(cfProject, _itemsContainer.Children.Count * 180);
             _itemsContainer.Children.Add (cfProject);
         }
     }
