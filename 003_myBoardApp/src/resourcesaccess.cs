@@ -55,9 +55,10 @@ namespace myBoard.App
         /// <returns>A BitmapImage object loaded from ressources.</returns>
         public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResouce(string resourceName)
         {
-            Image im = Image.FromStream(GetStreamFromResource(resourceName));
-            System.Windows.Media.Imaging.BitmapImage bi = myBoard.Framework.Tools.GetBitmapImageFromImage(im);
-            return bi;
+            // The BitmapImage is loaded at once, so the stream and the image can go.
+            using (Stream stream = GetStreamFromResource(resourceName))
+            using (Image im = Image.FromStream(stream))
+                return myBoard.Framework.Tools.GetBitmapImageFromImage(im);
         }
     }
 }

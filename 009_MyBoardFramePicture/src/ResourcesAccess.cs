@@ -22,9 +22,9 @@ namespace MyBoardFramePicture
 
         public static BitmapImage GetBitmapImageFromResouce(string resourceName)
         {
-            Drawing.Image img = Drawing.Image.FromStream(GetStreamFromResource(resourceName));
-            BitmapImage bitmapImage = Tools.GetBitmapImageFromImage(img);
-            return bitmapImage;
+            using (Stream stream = GetStreamFromResource(resourceName))
+            using (Drawing.Image img = Drawing.Image.FromStream(stream))
+                return Tools.GetBitmapImageFromImage(img);
         }
 
         /// <summary>

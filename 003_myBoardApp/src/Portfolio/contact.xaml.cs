@@ -37,6 +37,8 @@ namespace myBoard.App.Portfolio
             // handler is registered it throws Win32Exception, and CloseRequested is then not
             // raised.
             Process p =Process.Start(new System.Diagnostics.ProcessStartInfo("http://www.linkedin.com/in/example-profile"));
+            // The shell may hand the URL to a running browser and give no process.
+            if (p != null) p.Dispose();
             // After the link opens, the host is asked to close this section, receiving the mouse
             // event args.
             if (_closeRequested != null)
