@@ -17,7 +17,7 @@ using System.IO.IsolatedStorage;
 namespace Guide
 {
     /// <summary>
-    /// Interaction logic for Guide.xaml
+    /// Interaction logic for myGuide.xaml
     /// </summary>
     public partial class myGuide : UserControl, IMagnet, IRequiresStorage
     {
