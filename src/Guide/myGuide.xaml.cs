@@ -210,13 +210,13 @@ namespace Guide
             String fileName = _currentConfig.SelectedGrabber + ".conf";
             // FileMode.Create truncates any existing file, so a saved channel setup is replaced,
             // not merged.
-            using (FileStream FS = new FileStream(System.IO.Path.Combine(settingsPath, fileName), FileMode.Create))
+            using (FileStream fileStream = new FileStream(System.IO.Path.Combine(settingsPath, fileName), FileMode.Create))
             {
                 UTF8Encoding temp = new UTF8Encoding();
                 String tempConfig = Instances.Grabbers.ActiveGrabber.GetUserChannelsConfiguration();
                 Byte[] encodedConfig = temp.GetBytes(tempConfig);
-                FS.Write(encodedConfig, 0, encodedConfig.Length);
-                FS.Close();
+                fileStream.Write(encodedConfig, 0, encodedConfig.Length);
+                fileStream.Close();
             }
 
             if (FlipRequested != null)
@@ -236,7 +236,7 @@ namespace Guide
             if (_refreshing) _loader.ShowLoader();
         }
 
-        private void ActiveConfiguration(Config.Configuration _currentConfig)
+        private void ActiveConfiguration(Config.Configuration configuration)
         {
             _guide = SingletonFactory.GetInstance<Guide.XMLTV.Guide>();
             // Set before any Refresh so grabbed files land in the magnet's storage directory.
@@ -244,7 +244,7 @@ namespace Guide
             _guide.RefreshCompleted += new Guide.XMLTV.Guide.OnRefreshCompleted(_guide_RefreshCompleted);
 
             // Enum.Parse throws for null, empty or unknown names.
-            Instances.Grabbers.ActiveGrabber = Instances.Grabbers[(GrabbersEnum)Enum.Parse(typeof(GrabbersEnum), _currentConfig.SelectedGrabber)];
+            Instances.Grabbers.ActiveGrabber = Instances.Grabbers[(GrabbersEnum)Enum.Parse(typeof(GrabbersEnum), configuration.SelectedGrabber)];
             ReloadActiveProgramXmlFile();    
         }
         #endregion

@@ -20,7 +20,7 @@ namespace MyBoardFramePicture
             return _resourceStream;
         }
 
-        public static BitmapImage GetBitmapImageFromResouce(string resourceName)
+        public static BitmapImage GetBitmapImageFromResource(string resourceName)
         {
             using (Stream stream = GetStreamFromResource(resourceName))
             using (Drawing.Image img = Drawing.Image.FromStream(stream))
@@ -31,7 +31,7 @@ namespace MyBoardFramePicture
         /// GDI+ needs the stream to stay open for the life of the returned image, so it is not
         /// closed here.
         /// </summary>
-        public static Drawing.Image GetImageFromResouce(string resourceName)
+        public static Drawing.Image GetImageFromResource(string resourceName)
         {
             return Drawing.Image.FromStream(GetStreamFromResource(resourceName));
         }

@@ -40,7 +40,7 @@ namespace MyBoardFramePicture
             this._doneButton.Click += new RoutedEventHandler(_doneButton_Click);
             this._refreshButton.MouseDown += new MouseButtonEventHandler(_refreshButton_MouseDown);
             this._flipButton.MouseDown += new MouseButtonEventHandler(_flipButton_MouseDown);
-            this._browseButtonFile.Click += new RoutedEventHandler(_browseButton_Click);
+            this._browseButtonFile.Click += new RoutedEventHandler(_browseButtonFile_Click);
             this._browseButtonDir.Click += new RoutedEventHandler(_browseButtonDir_Click);
             this._resizeGrip.MouseLeftButtonDown += new MouseButtonEventHandler(_resizeGrip_MouseLeftButtonDown);
             this._resizeGrip.MouseLeftButtonUp += new MouseButtonEventHandler(_resizeGrip_MouseLeftButtonUp);
@@ -118,7 +118,7 @@ namespace MyBoardFramePicture
             }
         }
 
-        private void _browseButton_Click(object sender, RoutedEventArgs e)
+        private void _browseButtonFile_Click(object sender, RoutedEventArgs e)
         {
             OpenFileDialog d = new OpenFileDialog();
             d.CheckPathExists = true;

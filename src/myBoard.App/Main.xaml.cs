@@ -42,7 +42,7 @@ namespace myBoard.App
 		private DispatcherTimer _saveStateTimer;
 
 		private List<MagnetEx> _activeMagnets;
-        private Dictionary<MagnetEx, CloseBt> _magnetsCloseButonsDict = new Dictionary<MagnetEx, CloseBt>();
+        private Dictionary<MagnetEx, CloseBt> _magnetsCloseButtonsDict = new Dictionary<MagnetEx, CloseBt>();
 
 		private MagnetEx _currentlyDraggedMagnet = null;
 		private Configuration _currentConfiguration = null;
@@ -359,11 +359,11 @@ namespace myBoard.App
                 // The close button sits 10 px up and left of the magnet's corner. The lookup needs
                 // a button for every dragged magnet, which SetMagnetsCloseButton adds after each
                 // AddMagnet.
-                Canvas.SetTop(_magnetsCloseButonsDict[_currentlyDraggedMagnet], point.Y - _currentlyDraggedMagnet.LastClickedPoint.Y - 10);
-                Canvas.SetLeft(_magnetsCloseButonsDict[_currentlyDraggedMagnet], point.X - _currentlyDraggedMagnet.LastClickedPoint.X - 10);
+                Canvas.SetTop(_magnetsCloseButtonsDict[_currentlyDraggedMagnet], point.Y - _currentlyDraggedMagnet.LastClickedPoint.Y - 10);
+                Canvas.SetLeft(_magnetsCloseButtonsDict[_currentlyDraggedMagnet], point.X - _currentlyDraggedMagnet.LastClickedPoint.X - 10);
 			}
 			
-        	HandleMangetsLibDragging();
+        	HandleMagnetsLibDragging();
 		}
     
         void Main_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -488,12 +488,12 @@ namespace myBoard.App
 		{
 		  
             string mouseButton = myBoardKeys.GetMouseButton(e.Button);
-			string mBat = Enum.GetName(typeof(myBoardActivationType), myBoardActivationType.Mouse);
+			string mouseActivationType = Enum.GetName(typeof(myBoardActivationType), myBoardActivationType.Mouse);
             // "None" turns mouse activation off. The activation type is stored as the enum's name,
             // so it is compared as a string.
             if (_currentConfiguration.MouseActivationButton != "None"
 				&& mouseButton == _currentConfiguration.MouseActivationButton
-				&& _currentConfiguration.MyBoardActivationType == mBat)
+				&& _currentConfiguration.MyBoardActivationType == mouseActivationType)
 			{
                 if (_activated)
                 {
@@ -535,9 +535,9 @@ namespace myBoard.App
 		void _hookMgr_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			string key = myBoardKeys.GetKeyboardKey(e.KeyCode);
-			string kBat = Enum.GetName(typeof(myBoardActivationType), myBoardActivationType.Keyboard);
+			string keyboardActivationType = Enum.GetName(typeof(myBoardActivationType), myBoardActivationType.Keyboard);
 
-		    if (key == _currentConfiguration.KeyboardActivationKey && _currentConfiguration.MyBoardActivationType == kBat)
+		    if (key == _currentConfiguration.KeyboardActivationKey && _currentConfiguration.MyBoardActivationType == keyboardActivationType)
 		    {
                 if (_activated)
                 {
@@ -574,16 +574,16 @@ namespace myBoard.App
             // A top margin of zero is taken to mean the library is not shown.
             if (_magnetsContainer.Margin.Top == 0)
             {
-                Storyboard shlm = this.FindResource("ShowLocalMagnetsLibrary") as Storyboard;
-                if (shlm != null)
-                    this.BeginStoryboard(shlm);
+                Storyboard storyboard = this.FindResource("ShowLocalMagnetsLibrary") as Storyboard;
+                if (storyboard != null)
+                    this.BeginStoryboard(storyboard);
                 _localMagnetsExplorer.ExtendLibrary();
             }
             else
             {
-                Storyboard hlm = this.FindResource("HideLocalMagnetsLibrary") as Storyboard;
-                if (hlm != null)
-                    this.BeginStoryboard(hlm);
+                Storyboard storyboard = this.FindResource("HideLocalMagnetsLibrary") as Storyboard;
+                if (storyboard != null)
+                    this.BeginStoryboard(storyboard);
                 _localMagnetsExplorer.RetractLibrary();
             }
         }
@@ -596,7 +596,7 @@ namespace myBoard.App
 			{
 				// Only magnets without a button get one, so this can run after every add without
 				// duplicating buttons.
-				if (!_magnetsCloseButonsDict.ContainsKey(magnet))
+				if (!_magnetsCloseButtonsDict.ContainsKey(magnet))
 				{
 					CloseBt closeBt = new CloseBt();
 					closeBt.Click += (e, o) =>
@@ -611,7 +611,7 @@ namespace myBoard.App
                     Canvas.SetLeft(closeBt, magnet.StartPosition.X - 10);
                     closeBt.LinkedMagnet = magnet;
 
-                    _magnetsCloseButonsDict[magnet] = closeBt;
+                    _magnetsCloseButtonsDict[magnet] = closeBt;
 					_topLayer.Children.Add(closeBt);
 				}
 			}
@@ -645,7 +645,7 @@ namespace myBoard.App
 
             closeToolStripMenuItem.Size = new System.Drawing.Size(56, 20);
             closeToolStripMenuItem.Text = "Exit";
-            closeToolStripMenuItem.Image = ResourcesAccess.GetImageFromResouce("myBoard.App.close.png");
+            closeToolStripMenuItem.Image = ResourcesAccess.GetImageFromResource("myBoard.App.close.png");
             closeToolStripMenuItem.Click += (e, o) =>
             {
                 Close();
@@ -665,7 +665,7 @@ namespace myBoard.App
             _notifyIcon.BalloonTipText = ballonTipText;
 
             _notifyIcon.BalloonTipIcon = System.Windows.Forms.ToolTipIcon.Info;
-            _notifyIcon.Icon = ResourcesAccess.GetIconFromResouce("myBoard.App.myBoard.ico");
+            _notifyIcon.Icon = ResourcesAccess.GetIconFromResource("myBoard.App.myBoard.ico");
             _notifyIcon.ContextMenuStrip = contextMenuStrip1;
 
         }
@@ -726,7 +726,7 @@ namespace myBoard.App
 			SetMagnetsCloseButton();
 		}
 
-		private void HandleMangetsLibDragging()
+		private void HandleMagnetsLibDragging()
 		{
 		    LocalMagnetsExplorerItem draggedItem = _localMagnetsExplorer.CurrentlyDraggedItem;
 		    if (draggedItem != null)

@@ -11,7 +11,7 @@ namespace myBoard.App
     public class ResourcesAccess
     {
         /// <summary>
-        /// Gets a Stream pointer to the specified ressource.
+        /// Gets a Stream pointer to the specified resource.
         /// </summary>
         /// <param name="resourceName">Name of the resource.</param>
         /// <returns>A stream to the resource.</returns>
@@ -28,20 +28,20 @@ namespace myBoard.App
         }
 
         /// <summary>
-        /// Gets the icon from resouce.
+        /// Gets the icon from resource.
         /// </summary>
         /// <param name="resourceName">Name of the resource.</param>
-        /// <returns>An Icon object loaded from ressources.</returns>
-        public static Icon GetIconFromResouce(string resourceName)
+        /// <returns>An Icon object loaded from resources.</returns>
+        public static Icon GetIconFromResource(string resourceName)
         {
             return (new Icon(GetStreamFromResource(resourceName)));
         }
         /// <summary>
-        /// Gets the image from resouce.
+        /// Gets the image from resource.
         /// </summary>
         /// <param name="resourceName">Name of the resource.</param>
-        /// <returns>An Image object loaded from ressources.</returns>
-        public static Image GetImageFromResouce(string resourceName)
+        /// <returns>An Image object loaded from resources.</returns>
+        public static Image GetImageFromResource(string resourceName)
         {
             // GDI+ needs the source stream to stay open for the image's lifetime, so the stream is
             // not closed here.
@@ -49,11 +49,11 @@ namespace myBoard.App
         }
 
         /// <summary>
-        /// Gets the bitmap image from resouce.
+        /// Gets the bitmap image from resource.
         /// </summary>
         /// <param name="resourceName">Name of the resource.</param>
-        /// <returns>A BitmapImage object loaded from ressources.</returns>
-        public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResouce(string resourceName)
+        /// <returns>A BitmapImage object loaded from resources.</returns>
+        public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResource(string resourceName)
         {
             // The BitmapImage is loaded at once, so the stream and the image can go.
             using (Stream stream = GetStreamFromResource(resourceName))

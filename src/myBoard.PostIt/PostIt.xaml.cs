@@ -128,22 +128,22 @@ namespace myBoard.PostIt
 
         public System.Windows.Media.Imaging.BitmapImage GetLogoBitmapImage()
         {
-            return ResourcesAccess.GetBitmapImageFromResouce("myBoard.PostIt.logo.png");
+            return ResourcesAccess.GetBitmapImageFromResource("myBoard.PostIt.logo.png");
         }
 
         public System.Drawing.Image GetLogoImage()
         {
-            return ResourcesAccess.GetImageFromResouce("myBoard.PostIt.logo.png");
+            return ResourcesAccess.GetImageFromResource("myBoard.PostIt.logo.png");
         }
 
         public System.Windows.Media.Imaging.BitmapImage GetThumbBitmapImage()
         {
-            return ResourcesAccess.GetBitmapImageFromResouce("myBoard.PostIt.thumb.png");
+            return ResourcesAccess.GetBitmapImageFromResource("myBoard.PostIt.thumb.png");
         }
 
         public System.Drawing.Image GetThumbImage()
         {
-            return ResourcesAccess.GetImageFromResouce("myBoard.PostIt.thumb.png");
+            return ResourcesAccess.GetImageFromResource("myBoard.PostIt.thumb.png");
         }
 
         public string MagnetName
@@ -165,9 +165,9 @@ namespace myBoard.PostIt
             FileInfo fileInfo = new FileInfo(Path.Combine(storage.StorageDirectory.FullName, "text.txt"));
             if (fileInfo.Exists)   
             {
-                StreamReader sw = fileInfo.OpenText();
-                this._tbx.Text = sw.ReadToEnd();
-                sw.Close();
+                StreamReader reader = fileInfo.OpenText();
+                this._tbx.Text = reader.ReadToEnd();
+                reader.Close();
             }
 
             string settingsPath = Path.Combine(this._storage.StorageDirectory.FullName, "settings.xml");

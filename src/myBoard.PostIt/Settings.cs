@@ -90,14 +90,14 @@ namespace myBoard.PostIt
             return resourceStream;
         }
 
-        public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResouce(string resourceName)
+        public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResource(string resourceName)
         {
             using (Stream stream = GetStreamFromResource(resourceName))
             using (Image image = Image.FromStream(stream))
                 return Tools.GetBitmapImageFromImage(image);
         }
 
-        public static Image GetImageFromResouce(string resourceName)
+        public static Image GetImageFromResource(string resourceName)
         {
             return Image.FromStream(GetStreamFromResource(resourceName));
         }

@@ -148,25 +148,25 @@ namespace myBoard.App.Controls
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         void HideShowLibBut_Click(object sender, RoutedEventArgs e)
         {
-            Storyboard proc;
+            Storyboard storyboard;
             // This handler only plays the button's rotation storyboard and never slides the panel.
             // FindResource throws for a missing key; the null check covers only a resource that is
             // not a Storyboard.
             if (_isExplorerVisible)
             {
-                proc = this.FindResource("RotateToNormalForm") as Storyboard;
-                if (proc != null)
+                storyboard = this.FindResource("RotateToNormalForm") as Storyboard;
+                if (storyboard != null)
                 {
-                    this.BeginStoryboard(proc);
+                    this.BeginStoryboard(storyboard);
                 }
                 
             }
             else
             {
-                proc = this.FindResource("RotateToCrossForm") as Storyboard;
-                if (proc != null)
+                storyboard = this.FindResource("RotateToCrossForm") as Storyboard;
+                if (storyboard != null)
                 {
-                    this.BeginStoryboard(proc);
+                    this.BeginStoryboard(storyboard);
                 }
             }
         }
@@ -190,18 +190,18 @@ namespace myBoard.App.Controls
         {
             // A WPF element can have only one parent, so the element added to _logoContainer and
             // the one added to _logoMorphGrid must be distinct instances.
-            List<MagnetEx> temp = MagnetsManager.GetInstalledMagnets();
+            List<MagnetEx> installedMagnets = MagnetsManager.GetInstalledMagnets();
             LocalMagnetsExplorerItem lmei;
             // The list is null when the Magnets folder is missing, as on a first start: no items.
-            foreach (MagnetEx tempMag in temp ?? new List<MagnetEx>())
+            foreach (MagnetEx magnet in installedMagnets ?? new List<MagnetEx>())
             {
-                lmei = new LocalMagnetsExplorerItem() { Magnet = tempMag };
-                lmei._logoContainer.Children.Add(tempMag.GetLogo());
-                lmei._thumbMorphGrid.Children.Add(tempMag.GetThumb());
-                lmei._logoMorphGrid.Children.Add(tempMag.GetLogo());
-                lmei._thumbMorphGrid.Width = tempMag.GetThumb().Width;
-                lmei._thumbMorphGrid.Height = tempMag.GetThumb().Height;
-                lmei._magnetName.Content = tempMag.MagnetName;
+                lmei = new LocalMagnetsExplorerItem() { Magnet = magnet };
+                lmei._logoContainer.Children.Add(magnet.GetLogo());
+                lmei._thumbMorphGrid.Children.Add(magnet.GetThumb());
+                lmei._logoMorphGrid.Children.Add(magnet.GetLogo());
+                lmei._thumbMorphGrid.Width = magnet.GetThumb().Width;
+                lmei._thumbMorphGrid.Height = magnet.GetThumb().Height;
+                lmei._magnetName.Content = magnet.MagnetName;
                 lmei.MouseDown += new System.Windows.Input.MouseButtonEventHandler(Item_MouseDown);
                 _localMagnetsContainer.Children.Add(lmei);
             }

@@ -26,7 +26,7 @@ namespace myBoard.App.Portfolio
         {
             InitializeComponent();
 
-            _linkedInLink.Source = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.linkedin.jpg");
+            _linkedInLink.Source = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.linkedin.jpg");
             // Only the image reacts to clicks.
             _linkedInLink.MouseLeftButtonUp+=new MouseButtonEventHandler(_linkedInLink_MouseLeftButtonUp);
         }

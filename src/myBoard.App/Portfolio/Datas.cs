@@ -52,8 +52,8 @@ namespace myBoard.App.Portfolio
             // Manifest resource names join the default namespace, folder and file name with dots.
             // Renaming or moving an image changes the name. The thumbnail and the main image load
             // the same resource in two separate calls.
-            thumbnail = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.dranelio.jpg");
-            mainImage = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.dranelio.jpg");
+            thumbnail = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.dranelio.jpg");
+            mainImage = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.dranelio.jpg");
 
             status = ProjectStatus.StandBy;
             // DateTime.Now is local time taken while the constructor runs, so all four projects
@@ -70,8 +70,8 @@ namespace myBoard.App.Portfolio
             tags = new List<string>() { "aa", "bb", "cc" };
             comments = new List<string>() {};
             
-            thumbnail = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.dorrerel.jpg");
-            mainImage = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.dorrerel.jpg");
+            thumbnail = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.dorrerel.jpg");
+            mainImage = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.dorrerel.jpg");
 
             status = ProjectStatus.StandBy;
             lastUpdate = DateTime.Now;
@@ -86,8 +86,8 @@ namespace myBoard.App.Portfolio
             tags = new List<string>() { "aa", "bb", "cc" };
             comments = new List<string>() {};
             
-            thumbnail = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.meltemex.jpg");
-            mainImage = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.meltemex.jpg");
+            thumbnail = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.meltemex.jpg");
+            mainImage = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.meltemex.jpg");
 
             status = ProjectStatus.StandBy;
             lastUpdate = DateTime.Now;
@@ -102,8 +102,8 @@ namespace myBoard.App.Portfolio
             tags = new List<string>() { "aa", "bb", "cc" };
             comments = new List<string>() { };
             
-            thumbnail = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.dranelio.jpg");
-            mainImage = ResourcesAccess.GetBitmapImageFromResouce("myBoard.App.Portfolio.Images.dranelio.jpg");
+            thumbnail = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.dranelio.jpg");
+            mainImage = ResourcesAccess.GetBitmapImageFromResource("myBoard.App.Portfolio.Images.dranelio.jpg");
 
             status = ProjectStatus.StandBy;
             lastUpdate = DateTime.Now;
