@@ -46,14 +46,12 @@ namespace Guide
 
         private static void OnMaxRatingChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var ratings = sender as Ratings;
-            ratings.UpdateRating();
+            ((Ratings)sender).UpdateRating();
         }
 
         private static void OnRatingChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var ratings = sender as Ratings;
-            ratings.UpdateRating();
+            ((Ratings)sender).UpdateRating();
         }
 
         public void UpdateRating()

@@ -212,9 +212,7 @@ namespace Guide
             // not merged.
             using (FileStream fileStream = new FileStream(System.IO.Path.Combine(settingsPath, fileName), FileMode.Create))
             {
-                UTF8Encoding temp = new UTF8Encoding();
-                String tempConfig = Instances.Grabbers.ActiveGrabber.GetUserChannelsConfiguration();
-                Byte[] encodedConfig = temp.GetBytes(tempConfig);
+                Byte[] encodedConfig = new UTF8Encoding().GetBytes(Instances.Grabbers.ActiveGrabber.GetUserChannelsConfiguration());
                 fileStream.Write(encodedConfig, 0, encodedConfig.Length);
                 fileStream.Close();
             }

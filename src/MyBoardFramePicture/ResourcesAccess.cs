@@ -15,9 +15,7 @@ namespace MyBoardFramePicture
         /// </summary>
         public static Stream GetStreamFromResource(string resourceName)
         {
-            Assembly _asm = Assembly.GetExecutingAssembly();
-            Stream _resourceStream = _asm.GetManifestResourceStream(resourceName);
-            return _resourceStream;
+            return Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
         }
 
         public static BitmapImage GetBitmapImageFromResource(string resourceName)

@@ -59,12 +59,10 @@ namespace myBoard.App
         {
             Console.WriteLine("ShowMagnets()");
             if (_activeMagnets == null) return;
-            int cnt = 1;
             foreach (MagnetEx magnet in _activeMagnets)
             {
                 if (!_magnetsContainer.Children.Contains(magnet.Magnet))
                     AddMagnet(magnet);
-                cnt++;
             }
 
             if (_lastShader == null)
@@ -205,8 +203,8 @@ namespace myBoard.App
                 Top = SystemParameters.PrimaryScreenHeight;
 				Left = 0;
 
-				_centerPoint.X = (double)Width / 2;
-				_centerPoint.Y = (double)Height / 2;
+				_centerPoint.X = Width / 2;
+				_centerPoint.Y = Height / 2;
 
                 CreateNotifyIcon();
 
@@ -471,7 +469,7 @@ namespace myBoard.App
         	// The sender is matched to its wrapper by reference. A magnet not in the list leaves
         	// no drag active.
         	foreach (MagnetEx magnetEx in this._activeMagnets)
-        		if (magnetEx.Magnet == (sender as IMagnet))
+        		if (magnetEx.Magnet == sender)
                 {
                     res = magnetEx;
         			break;
@@ -652,17 +650,15 @@ namespace myBoard.App
             };
 
             _notifyIcon.BalloonTipTitle = "myBoard Pre-Alpha 0.7";
-            string ballonTipText = string.Empty;
             // Any activation type other than Mouse is described with the keyboard key.
             if (_currentConfiguration.MyBoardActivationType == Enum.GetName(typeof(myBoardActivationType), myBoardActivationType.Mouse))
             {
-                ballonTipText = string.Format("myBoard is now launched.\nPress the {0} mouse button to activate it.", _currentConfiguration.MouseActivationButton.ToLower());
+                _notifyIcon.BalloonTipText = string.Format("myBoard is now launched.\nPress the {0} mouse button to activate it.", _currentConfiguration.MouseActivationButton.ToLower());
             }
             else
             {
-                ballonTipText = string.Format("myBoard is now launched.\nPress {0} to activate it.", _currentConfiguration.KeyboardActivationKey);
+                _notifyIcon.BalloonTipText = string.Format("myBoard is now launched.\nPress {0} to activate it.", _currentConfiguration.KeyboardActivationKey);
             }
-            _notifyIcon.BalloonTipText = ballonTipText;
 
             _notifyIcon.BalloonTipIcon = System.Windows.Forms.ToolTipIcon.Info;
             _notifyIcon.Icon = ResourcesAccess.GetIconFromResource("myBoard.App.myBoard.ico");
@@ -708,8 +704,8 @@ namespace myBoard.App
 				((IRequiresStorage)newMagnet.Magnet).GetStorage(storage);
 			}
 
-			double mw = (newMagnet.Magnet as Control).Width;
-			double mh = (newMagnet.Magnet as Control).Height;
+			double mw = newMagnet.Magnet.Width;
+			double mh = newMagnet.Magnet.Height;
             // The new magnet is centered on the drop point and rounded to whole pixels. A 200x100
             // magnet dropped at (500,300) starts at (400,250).
             newMagnet.StartPosition = new Point(Convert.ToInt32(location.X - mw / 2),  Convert.ToInt32(location.Y - mh / 2));
@@ -732,21 +728,20 @@ namespace myBoard.App
 		    if (draggedItem != null)
 			{
 				Point p = Mouse.GetPosition(_magnetsContainer);
-			    LocalMagnetsExplorerItem localMagnetsExplorerItem = draggedItem;
-			    Point position = Mouse.GetPosition(localMagnetsExplorerItem);
+			    Point position = Mouse.GetPosition(draggedItem);
 			    // The fading zone follows the pointer, offset from where the item was first
 			    // clicked.
-			    Canvas.SetTop(localMagnetsExplorerItem.DraggingFadingZone, localMagnetsExplorerItem.DraggingFadingZoneResetPosition.Y + (position.Y - localMagnetsExplorerItem.FirstClickCoordinates.Y));
-			    Canvas.SetLeft(localMagnetsExplorerItem.DraggingFadingZone, localMagnetsExplorerItem.DraggingFadingZoneResetPosition.X + (position.X - localMagnetsExplorerItem.FirstClickCoordinates.X));
+			    Canvas.SetTop(draggedItem.DraggingFadingZone, draggedItem.DraggingFadingZoneResetPosition.Y + (position.Y - draggedItem.FirstClickCoordinates.Y));
+			    Canvas.SetLeft(draggedItem.DraggingFadingZone, draggedItem.DraggingFadingZoneResetPosition.X + (position.X - draggedItem.FirstClickCoordinates.X));
 				// Below the container the item shows its logo; over the board it shows the
 				// thumbnail.
 				if (p.Y > _magnetsContainer.ActualHeight)
 			    {
-			        localMagnetsExplorerItem.MorphToLogo();
+			        draggedItem.MorphToLogo();
 			    }
 			    else
 			    {
-			        localMagnetsExplorerItem.MorphToThumb();
+			        draggedItem.MorphToThumb();
 			    }
 			}
 		}

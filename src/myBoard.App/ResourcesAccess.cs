@@ -18,13 +18,9 @@ namespace myBoard.App
         public static Stream GetStreamFromResource(string resourceName)
         {
             // The lookup uses the assembly that holds this class, so the name must be that
-            // assembly's manifest resource name.
-            Assembly currentAssembly = Assembly.GetExecutingAssembly();
-            // This is null when no resource has that name. The helpers below pass the result on
-            // unchecked.
-            Stream st = currentAssembly.GetManifestResourceStream(resourceName);
-
-            return st;
+            // assembly's manifest resource name. The stream is null when no resource has that
+            // name; the helpers below pass it on unchecked.
+            return Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
         }
 
         /// <summary>

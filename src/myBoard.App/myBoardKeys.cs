@@ -49,9 +49,9 @@ namespace myBoard.App
 
             // Enum.GetNames returns every declared name in declaration order. Members that share a
             // numeric value each appear under their own name.
-            foreach (string currKey in (string[])Enum.GetNames(typeof(Keys)))
+            foreach (string currKey in Enum.GetNames(typeof(Keys)))
                 _keyboardButtons.Add(currKey);
-            foreach (string currButtons in (string[])Enum.GetNames(typeof(MouseButtons)))
+            foreach (string currButtons in Enum.GetNames(typeof(MouseButtons)))
                 _mouseButtons.Add(currButtons);
 
             // These are fixed strings, not Keys member names, so passing one to

@@ -65,7 +65,7 @@ namespace myBoard.PostIt
         private void paperSample_Checked(object sender, RoutedEventArgs e)
         {
             foreach (CheckBox cbx in this._paperSamplesContainer.Children)
-                if (cbx != (sender as CheckBox))
+                if (cbx != sender)
                     cbx.IsChecked = false;
 
             CheckBox selected = sender as CheckBox;

@@ -85,9 +85,7 @@ namespace myBoard.PostIt
     {
         public static Stream GetStreamFromResource(string resourceName)
         {
-            Assembly assembly = Assembly.GetExecutingAssembly();
-            Stream resourceStream = assembly.GetManifestResourceStream(resourceName);
-            return resourceStream;
+            return Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
         }
 
         public static System.Windows.Media.Imaging.BitmapImage GetBitmapImageFromResource(string resourceName)
