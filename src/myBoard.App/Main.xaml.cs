@@ -324,7 +324,7 @@ namespace myBoard.App
 				        ShowMyBoard();
 				        ShowMagnets();
 				    };
-				_portfolio.CloseMyBoardRequested += (sender3, args) =>
+				_portfolio.CloseMyBoardRequested += (sender2, e2) =>
 				    {
 				        HideMyBoard();
 				        // The window closes after this, so the next About makes a new one.
@@ -597,7 +597,7 @@ namespace myBoard.App
 				if (!_magnetsCloseButtonsDict.ContainsKey(magnet))
 				{
 					CloseBt closeBt = new CloseBt();
-					closeBt.Click += (e, o) =>
+					closeBt.Click += (sender, args) =>
 					    {
 					        // Removing the magnet from _activeMagnets also drops it from the next
 					        // save.
@@ -633,7 +633,7 @@ namespace myBoard.App
             
             configurationToolStripMenuItem.Size = new System.Drawing.Size(56, 20);
             configurationToolStripMenuItem.Text = "Configuration";
-            configurationToolStripMenuItem.Click += (e, o) =>
+            configurationToolStripMenuItem.Click += (sender, args) =>
             {
                 ConfigurationForm cf = new ConfigurationForm();
                 cf.ShowDialog();
@@ -644,7 +644,7 @@ namespace myBoard.App
             closeToolStripMenuItem.Size = new System.Drawing.Size(56, 20);
             closeToolStripMenuItem.Text = "Exit";
             closeToolStripMenuItem.Image = ResourcesAccess.GetImageFromResource("myBoard.App.close.png");
-            closeToolStripMenuItem.Click += (e, o) =>
+            closeToolStripMenuItem.Click += (sender, args) =>
             {
                 Close();
             };

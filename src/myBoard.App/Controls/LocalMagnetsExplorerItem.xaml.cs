@@ -109,22 +109,22 @@ namespace myBoard.App.Controls
             CreateStoryboards();
 
             // Calcul du centrage de la fading zone du dragging
-            double _draggingFadingZoneWidth = DraggingFadingZone.ActualWidth / 2;
-            double _draggingFadingZoneHeight = DraggingFadingZone.ActualHeight / 2;
-            double _parentMagnetWidth = _logoZone.ActualWidth / 2;
-            double _parentMagnetHeight = _logoZone.ActualHeight / 2;
+            double draggingFadingZoneHalfWidth = DraggingFadingZone.ActualWidth / 2;
+            double draggingFadingZoneHalfHeight = DraggingFadingZone.ActualHeight / 2;
+            double parentMagnetHalfWidth = _logoZone.ActualWidth / 2;
+            double parentMagnetHalfHeight = _logoZone.ActualHeight / 2;
 
             // The differentials centre the fading zone over the logo. For example, a 200 wide zone
             // over a 100 wide logo gives 100 - 50 = 50, so Left = -50.
-            double _leftDifferential = _draggingFadingZoneWidth - _parentMagnetWidth;
-            double _topDifferential = _draggingFadingZoneHeight - _parentMagnetHeight;
+            double leftDifferential = draggingFadingZoneHalfWidth - parentMagnetHalfWidth;
+            double topDifferential = draggingFadingZoneHalfHeight - parentMagnetHalfHeight;
 
-            Canvas.SetLeft(DraggingFadingZone, -_leftDifferential);
+            Canvas.SetLeft(DraggingFadingZone, -leftDifferential);
             // Besides centring, the zone is raised 14 more units above the logo.
-            Canvas.SetTop(DraggingFadingZone, -_topDifferential - 14);
+            Canvas.SetTop(DraggingFadingZone, -topDifferential - 14);
             // The same values are kept so that ResetDraggingFadingZone can put the zone back
             // exactly here.
-            _draggingFadingZoneResetPosition = new Point(-_leftDifferential, -_topDifferential - 14);
+            _draggingFadingZoneResetPosition = new Point(-leftDifferential, -topDifferential - 14);
 
             // Récupération des coordonnées de l'item
             int i = 0;
@@ -174,10 +174,10 @@ namespace myBoard.App.Controls
         private void MorphToThumbStoryboardCreation()
         {
             // Récupération des tailles pour les calculs
-            double _scaleX = _thumbMorphGrid.ActualWidth / _logoMorphGrid.ActualWidth;
+            double scaleX = _thumbMorphGrid.ActualWidth / _logoMorphGrid.ActualWidth;
             // For example, a 160 wide thumb over a 40 wide logo gives a scale of 4. A logo grid of
             // zero size gives an infinite or NaN scale.
-            double _scaleY = _thumbMorphGrid.ActualHeight / _logoMorphGrid.ActualHeight;
+            double scaleY = _thumbMorphGrid.ActualHeight / _logoMorphGrid.ActualHeight;
 
             // Only the first key frame of the timelines with these two names gets the computed
             // scale. All other timelines keep their XAML values.
@@ -185,12 +185,12 @@ namespace myBoard.App.Controls
             {
                 if (t.Name == "_logoMorphGridXScale")
                 {
-                    ((DoubleAnimationUsingKeyFrames)t).KeyFrames[0].Value = _scaleX;
+                    ((DoubleAnimationUsingKeyFrames)t).KeyFrames[0].Value = scaleX;
                 }
 
                 if (t.Name == "_logoMorphGridYScale")
                 {
-                    ((DoubleAnimationUsingKeyFrames)t).KeyFrames[0].Value = _scaleY;
+                    ((DoubleAnimationUsingKeyFrames)t).KeyFrames[0].Value = scaleY;
                 }
             }
         }
